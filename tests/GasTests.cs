@@ -55,7 +55,7 @@ namespace Gas
         public void UpdateFollowsTheGlass()
         {
             glass.SendMessage("Update");
-            Assert.Equal(0, material.GetFloat("_Discard"));
+            Assert.Equal(0.398f, material.GetFloat("_Gaodu"), 4);
             glass.transform.position = new Vector3(0, 3, 0);
             glass.SendMessage("Update");
             Assert.Equal(3, material.GetFloat("_Discard"));

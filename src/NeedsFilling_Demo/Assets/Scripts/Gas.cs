@@ -46,6 +46,7 @@ namespace Gas
 			_gaodu = CaculteRevert (_min*_Scale,_max*_Scale, gaodu);
 			_Top = CaculteRevert (_max*_Scale, _min*_Scale, Top);
 			material = _rongqi.GetComponent<Renderer>().material;
+			CaculteTypeAndMove ();
 			_LastPosition = _rongqi.transform.position;
 			_LastRotation = _rongqi.transform.eulerAngles;
             _LastGaodu = gaodu;
