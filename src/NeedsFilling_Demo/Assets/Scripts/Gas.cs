@@ -42,7 +42,7 @@ namespace Gas
 			gaodu = 0;
 			GetGlassMesh ();
 			CaculteMax_Min ();
-			_Scale = _Parent.transform.localScale.x/1;
+			_Scale = _Parent.transform.localScale.x;
 			_gaodu = CaculteRevert (_min*_Scale,_max*_Scale, gaodu);
 			_Top = CaculteRevert (_max*_Scale, _min*_Scale, Top);
 			material = _rongqi.GetComponent<Renderer>().material;
@@ -105,7 +105,7 @@ namespace Gas
 		void CaculteTypeAndMove()
 		{
 			shijie = _rongqi.transform.position;
-			_Scale = _Parent.transform.localScale.x/1;
+			_Scale = _Parent.transform.localScale.x;
 			_gaodu = CaculteRevert (_max*_Scale,_min*_Scale, gaodu);
 			_Top = CaculteRevert (_max*_Scale, _min*_Scale, Top);
 			material.SetFloat ("_Discard", shijie.y);
